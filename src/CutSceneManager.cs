@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CutSceneManager : MonoBehaviour
+{
+	void Start ()
+    {
+		
+	}
+	
+	void Update ()
+    {
+		
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// On the first contact by the player, runs the ChatBox statement once and removes itself.
+/// </summary>
+public class PickMe : GameManager
+{
+    public GameManager GM;
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            GM.GetComponent<ChatBox>().Statement();
+            Destroy(this.gameObject);
+        }
+    }
+}
