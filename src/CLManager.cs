@@ -112,7 +112,7 @@ public class CLManager : MonoBehaviour
         // This wipes every PlayerPrefs key, including the Unlocked flags. SavedLevel then reads 0,
         // so only level 0 stays open.
         PlayerPrefs.DeleteAll();
-        SceneManager.LoadScene("LevelSlector");
+        SceneManager.LoadScene("LevelSelector");
     }
     public void ButtonClick()
     {

@@ -175,8 +175,7 @@ public class GameManager : MonoBehaviour
             timer = timer - Time.deltaTime;
         }
         minutes = Mathf.Floor(timer / 60);
-        // Rounding, not flooring, the seconds can show 60; for example timer 59.6 shows "00:60".
-        seconds = Mathf.RoundToInt(timer % 60);
+        seconds = Mathf.Floor(timer % 60);
         TimerText.text = minutes.ToString("00") + ":" + seconds.ToString("00");
         // The level ends when the clock reaches one second, not zero. On level 8 running out the
         // clock is the win, not a loss.
