@@ -202,6 +202,10 @@ public class GameManager : MonoBehaviour
         {
             StartCoroutine(LevelFailed());
         }
+        if (levelUp)
+        {
+            LevelComplete();
+        }
 
         if (Input.GetKey(KeyCode.L))
         {
