@@ -39,7 +39,14 @@ public abstract class Scene
         return obj.AddComponent<T>();
     }
 
-    protected static void MoveTo(GameObject obj, Component place) => obj.transform.position = place.transform.position;
+    /// <summary>Moves the player (or a car) into the trigger and runs the frame that sees it.</summary>
+    protected static void Enter(GameObject who, Component trigger)
+    {
+        who.transform.position = trigger.transform.position;
+        Engine.Frame();
+    }
+
+    protected static GameObject Off(string name) => Scenes.Obj(name, active: false);
 
     protected static bool Logged(string text) => Engine.Logged.Any(line => line != null && line.Contains(text));
 }

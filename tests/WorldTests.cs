@@ -5,15 +5,6 @@ using Xunit;
 
 public class WorldTests : Scene
 {
-    /// <summary>Moves the player (or whoever) into the trigger and runs the frame that sees it.</summary>
-    static void Enter(GameObject who, Component trigger)
-    {
-        MoveTo(who, trigger);
-        Engine.Frame();
-    }
-
-    static GameObject Off(string name) => Scenes.Obj(name, active: false);
-
     [Fact]
     public void InsideDoorWalksThePlayerThroughAndCloses()
     {
