@@ -22,7 +22,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
@@ -181,11 +180,10 @@ namespace UnityEngine
     public class AnimationClip : Object { }
     public class AudioClip : Object { }
 
-    /// <summary>There is no sound here; a clip asked for is only counted.</summary>
+    /// <summary>There is no sound here.</summary>
     public class AudioSource : Behaviour
     {
-        public int played;
-        public void PlayOneShot(AudioClip clip, float volumeScale) => played++;
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public class Texture : Object { }
@@ -198,7 +196,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material material = new Material();
     }
 
