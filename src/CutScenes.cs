@@ -36,6 +36,7 @@ public class CutScenes : GameManager
         Destroy(GM.LevelZones[GM.Level].transform.GetChild(0).gameObject);
         GM.MainCamera.SetActive(true);
         yield return new WaitForSeconds(1);
+        GM.PopupCanvas.gameObject.SetActive(true);
         GM.LevelInstructions();
     }
     public void StartCutScene2()

@@ -286,6 +286,7 @@ public class GameManager : MonoBehaviour
         AdvertManager.instance.StartInstuctions();// Add a start button click advert
         Time.timeScale = 1;
         Instruction.SetActive(false);
+        OkButton.SetActive(false);
         PopupCanvas.gameObject.SetActive(false);
         timerStart = true;
         // Level 8 waits until now to start the relatives walking and the Player script, so nothing
@@ -581,7 +582,7 @@ public class GameManager : MonoBehaviour
     IEnumerator LevelFailed()
     {
 
-        GuiOff();
+        GuiOff(); timerStart = false;
 
         // Controls go off at once, but the popup waits two seconds.
         yield return new WaitForSeconds(2);

@@ -60,6 +60,7 @@ public class Lamborgini : MonoBehaviour
     IEnumerator EnteringInCar()
     {
         GM.GuiOff();
+        GM.Lambo.tag = "Player";
         SitPlayer.GetComponent<MapMarker>().isActive = false;
         GM.ImageFade();
 
@@ -106,7 +107,7 @@ public class Lamborgini : MonoBehaviour
     {
         GM.Lambo.GetComponent<Rigidbody>().drag = 5f;
         GM.MainCamera.SetActive(true);
-        GM.CarCamera.SetActive(false);
+        GM.LamboCam.SetActive(false);
         GM.Player.transform.position = OutPosition.transform.position;
         GM.Player.transform.rotation = OutPosition.transform.rotation;
         GM.Player.SetActive(true);

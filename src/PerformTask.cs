@@ -44,6 +44,10 @@ public class PerformTask : MonoBehaviour
                 ChatBox Text = FindObjectOfType<ChatBox>();
                 Text.WalkAfterChat = WalkAfterChat;
             }
+            if (OnCar && Dialogue)
+            {
+                FindObjectOfType<ChatBox>().InCar = OnCar;
+            }
 
         }
     }

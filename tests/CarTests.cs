@@ -127,7 +127,9 @@ public class CarTests : Scene
         Assert.True(gm.Lambo.GetComponent<RCC_CarControllerV3>().enabled);
 
         lambo.temp = Off("LamboCheckpoint");
+        gm.Lambo.tag = "Untagged";
         lambo.EnterInCar();
+        Assert.Equal("Player", gm.Lambo.tag);
         Assert.False(lambo.SitPlayer.GetComponent<MapMarker>().isActive);
         Engine.Run(1);
         var body = gm.Lambo.GetComponent<Rigidbody>();
@@ -140,6 +142,7 @@ public class CarTests : Scene
         stop.Next = Off("NextShop");
         Enter(gm.Lambo, stop);
         Assert.True(stop.Next.activeSelf && gm.Father.activeSelf && gm.MainCamera.activeSelf);
+        Assert.False(gm.LamboCam.activeSelf);
         Assert.Equal(5, body.drag);
         Assert.Equal(lambo.OutPosition.transform.position, gm.Father.transform.position);
         Assert.Same(gm.Father.transform, MapFollows);

@@ -34,7 +34,9 @@ public class CutSceneTests : Scene
         Engine.Run(11);
         Assert.Equal(0, gm.LevelZones[0].transform.childCount);
         Assert.True(gm.MainCamera.activeSelf);
-        Assert.True(Engine.RunUntil(() => gm.Instruction.activeSelf, 4));
+        Assert.True(Engine.RunUntil(() => gm.Instruction.activeInHierarchy, 4));
+        Assert.False(gm.OkButton.activeSelf);
+        Assert.True(Engine.RunUntil(() => gm.OkButton.activeInHierarchy, 10));
 
         Time.timeScale = 1;
         scenes.StartCutScene2();
@@ -163,7 +165,8 @@ public class CutSceneTests : Scene
         Assert.True(tutorial.tt[1].Text.activeSelf && tutorial.OkButton.activeSelf);
         tutorial.chaloOk();
         Assert.False(gm.TutorialPanel.activeSelf);
-        Assert.True(Engine.RunUntil(() => gm.Instruction.activeSelf, 3));
+        Assert.True(Engine.RunUntil(() => gm.Instruction.activeInHierarchy, 3));
+        Assert.False(gm.OkButton.activeSelf);
     }
 
     [Fact]

@@ -51,6 +51,7 @@ public class LevelScreenTests : Scene
         Engine.Run(0.3f);
         Assert.Equal(0, Time.timeScale);
         Assert.False(gm.Win.activeSelf);
+        Assert.Equal("00:00", gm.TimerText.text);
     }
 
     [Fact]

@@ -129,7 +129,8 @@ public class WorldTests : Scene
         Assert.False(task.GetComponent<MapMarker>().isActive);
         Assert.False(gm.Father.GetComponent<Animator>().GetBool("tray"));
         Assert.True(gm.GetComponent<ChatBox>().DialogBox.activeSelf);
-        Assert.True(gm.GetComponent<ChatBox>().WalkAfterChat);
+        var chat = gm.GetComponent<ChatBox>();
+        Assert.True(chat.WalkAfterChat && chat.InCar);
         Assert.False(task.EnableObjects[0].activeSelf);
         Engine.Run(1);
         Assert.True(task.EnableObjects[0].activeSelf);
@@ -143,8 +144,13 @@ public class WorldTests : Scene
         task.gameObject.AddComponent<MapMarker>();
         (task.EnableObjects, task.DisableObject) = (new GameObject[0], new GameObject[0]);
         task.TaskAnim = new AnimationClip { name = "Sweep" };
+        chat.BoxOff();
+        Assert.Equal("Idle", gm.Mother.GetComponent<Animator>().playing);
+        Assert.False(gm.PlayModeGUI[0].activeSelf);
+        task.Dialogue = true;
         Enter(gm.Father, task);
         Assert.Equal("Sweep", gm.Father.GetComponent<Animator>().playing);
+        Assert.False(chat.InCar);
     }
 
     [Fact]
@@ -159,7 +165,7 @@ public class WorldTests : Scene
         Assert.Same(lines[0].chatNum[1].img, chat.DialogPhoto.sprite);
         Assert.True(chat.DialogBox.activeSelf && chat.NextBtn.activeSelf);
         Assert.False(gm.PlayModeGUI[0].activeSelf || gm.CharacterGUI[0].activeSelf);
-        (chat.InCar, chat.WalkAfterChat) = (true, true);
+        chat.WalkAfterChat = true;
         chat.Statement();
         Assert.Equal(lines[0].chatNum[2].chat, chat.Dialogtext.text);
         Assert.False(chat.NextBtn.activeSelf);
@@ -167,9 +173,7 @@ public class WorldTests : Scene
         Assert.True(gm.GetComponent<Destinations>().enabled);
         chat.BoxOff();
         Assert.False(chat.DialogBox.activeSelf || chat.enabled);
-        Assert.Equal("Idle", gm.Mother.GetComponent<Animator>().playing);
-        Assert.True(gm.CharacterGUI[0].activeSelf);
-        Assert.False(gm.PlayModeGUI[0].activeSelf);
+        Assert.True(gm.CharacterGUI[0].activeSelf && gm.PlayModeGUI[0].activeSelf);
 
         var pick = Trigger<PickMe>(50, 0);
         pick.GM = gm;
@@ -330,7 +334,11 @@ public class WorldTests : Scene
         Engine.Run(1);
         Assert.True(gm.Son.GetComponent<Animator>().GetBool("run"));
         Assert.False(gm.Loose.activeSelf);
+        gm.timer = 5;
         gm.Father.transform.position = gm.Son.transform.position + Vector3.left;
         Assert.True(Engine.RunUntil(() => gm.Loose.activeInHierarchy, 3));
+        Engine.Run(5);
+        Assert.False(gm.Win.activeSelf);
+        Assert.Equal("00:04", gm.TimerText.text);
     }
 }
