@@ -128,8 +128,8 @@ public class WorldTests : Scene
         Enter(gm.Father, task);
         Assert.False(task.GetComponent<MapMarker>().isActive);
         Assert.False(gm.Father.GetComponent<Animator>().GetBool("tray"));
-        Assert.True(gm.GetComponent<ChatBox>().DialogBox.activeSelf);
         var chat = gm.GetComponent<ChatBox>();
+        Assert.True(chat.DialogBox.activeSelf);
         Assert.True(chat.WalkAfterChat && chat.InCar);
         Assert.False(task.EnableObjects[0].activeSelf);
         Engine.Run(1);
