@@ -2,10 +2,9 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Inherits GameManager but works through the GM reference; its own inherited fields are not the
-/// ones used.
+/// Works through the GM reference.
 /// </summary>
-public class CutScenes : GameManager
+public class CutScenes : MonoBehaviour
 {
     public GameManager GM;
 

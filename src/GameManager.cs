@@ -196,9 +196,8 @@ public class GameManager : MonoBehaviour
                 Father.GetComponent<Player>().enabled = false;
             }
         }
-        // While LevelFail stays true, a new LevelFailed coroutine starts every frame; each one
-        // shows the same popup and freezes time.
-        if (LevelFail)
+        // LevelFail set by other scripts starts the fail once: LevelFailed stops the timer.
+        if (LevelFail && timerStart)
         {
             StartCoroutine(LevelFailed());
         }
@@ -207,7 +206,7 @@ public class GameManager : MonoBehaviour
             LevelComplete();
         }
 
-        if (Input.GetKey(KeyCode.L))
+        if (Input.GetKey(KeyCode.L) && timerStart)
         {
             LevelComplete();
         }

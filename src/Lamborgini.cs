@@ -108,6 +108,7 @@ public class Lamborgini : MonoBehaviour
         GM.Lambo.GetComponent<Rigidbody>().drag = 5f;
         GM.MainCamera.SetActive(true);
         GM.LamboCam.SetActive(false);
+        GM.Lambo.tag = "Untagged";
         GM.Player.transform.position = OutPosition.transform.position;
         GM.Player.transform.rotation = OutPosition.transform.rotation;
         GM.Player.SetActive(true);

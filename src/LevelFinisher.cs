@@ -29,6 +29,8 @@ public class LevelFinisher : MonoBehaviour
                 GM.RCCCanvas.enabled = false;
             }
             GM.GuiOff();
+            // Off so that entering again cannot win the level twice.
+            GetComponent<Collider>().enabled = false;
             StartCoroutine(WinLevel());
         }
     }

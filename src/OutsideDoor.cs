@@ -41,6 +41,8 @@ public class OutsideDoor : MonoBehaviour
             DoorAnim.SetBool("openOut", true);
             EnableObjects();
             DisableObjects();
+            // An NPC's or TCam's pending close would shut the door mid-walk; CloseDoor closes it.
+            StopAllCoroutines();
             StartCoroutine(CloseDoor());
 
         }

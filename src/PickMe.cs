@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// On the first contact by the player, runs the ChatBox statement once and removes itself.
 /// </summary>
-public class PickMe : GameManager
+public class PickMe : MonoBehaviour
 {
     public GameManager GM;
     private void OnTriggerEnter(Collider other)

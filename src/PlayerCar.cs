@@ -91,6 +91,7 @@ public class PlayerCar : MonoBehaviour
         GM.Car.GetComponent<Rigidbody>().drag = 5;
         GM.MainCamera.SetActive(true);
         GM.CarCamera.SetActive(false);
+        gameObject.tag = "Untagged";
         GM.Player.transform.position = OutPosition.transform.position;
         GM.Player.transform.rotation = OutPosition.transform.rotation;
         GM.Player.SetActive(true);

@@ -75,14 +75,21 @@ namespace UnityEngine
             return coroutine;
         }
 
+        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
+
         public void Invoke(string methodName, float time) =>
             Engine.invokes.Add((this, methodName, Engine.time + time));
 
+        // Like Unity, finds the message on the script's own class or, private too, on a base class.
         internal object Send(string message, params object[] args)
         {
-            var method = GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-                .FirstOrDefault(m => m.Name == message && m.GetParameters().Length == args.Length);
-            return method?.Invoke(this, args);
+            for (var type = GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                var method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == message && m.GetParameters().Length == args.Length);
+                if (method != null) return method.Invoke(this, args);
+            }
+            return null;
         }
     }
 
@@ -182,6 +189,7 @@ namespace UnityEngine
         public static void AddScene(string name, Action build) => builders[name] = build;
         public static void Hold(KeyCode key) => heldKeys.Add(key);
         public static void Release(KeyCode key) => heldKeys.Remove(key);
+        public static int Coroutines => coroutines.Count;
 
         public static void Reset()
         {

@@ -50,6 +50,9 @@ public class LevelScreenTests : Scene
         Assert.Equal(1, Time.timeScale);
         Engine.Run(0.3f);
         Assert.Equal(0, Time.timeScale);
+        var running = Engine.Coroutines;
+        Engine.Run(1);
+        Assert.Equal(running, Engine.Coroutines);
         Assert.False(gm.Win.activeSelf);
         Assert.Equal("00:00", gm.TimerText.text);
     }
