@@ -22,8 +22,8 @@ public class CLManager : MonoBehaviour
     
     void Start()
     {
-        // WaitForSeconds in abc runs on scaled time, so a timeScale of 0 left by an earlier scene
-        // would stop the panel from ever appearing.
+        // WaitForSeconds in ShowLevelText runs on scaled time, so a timeScale of 0 left by an
+        // earlier scene would stop the panel from ever appearing.
         Time.timeScale = 1;
         levelID = PlayerPrefs.GetInt("SavedLevel");
 
@@ -41,9 +41,9 @@ public class CLManager : MonoBehaviour
 
             }
         }
-        StartCoroutine(abc());
+        StartCoroutine(ShowLevelText());
     }
-    IEnumerator abc()
+    IEnumerator ShowLevelText()
     {
         yield return new WaitForSeconds(1f);
         LTextPanel.SetActive(true);

@@ -25,10 +25,10 @@ public class ChangePlayer : MonoBehaviour
             // The blink and the outfit swap are both timed at 2 s, so the change lands at the end
             // of the blink.
             GM.EyeBlinkCutScene("Getting Ready for Work...", 2f);
-            Invoke("fun", 2f);
+            Invoke("ChangeOutfit", 2f);
         }
     }
-    void fun()
+    void ChangeOutfit()
     {
         // Texturing turns itself off after each change, so it is enabled first; this applies
         // outfit index 1.

@@ -32,10 +32,10 @@ public class Lamborgini : MonoBehaviour
     public void SitInLambo()
     {
         GM.ImageFade();
-        Invoke("betho", 1f);
+        Invoke("SitInLamboNow", 1f);
 
     }
-    void betho()
+    void SitInLamboNow()
     {
         GM.LamboCam.SetActive(true);
         LamboColors.SetActive(false);

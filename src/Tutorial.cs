@@ -30,7 +30,7 @@ public class Tutorial : MonoBehaviour
     {
         counter = 0;
         GM = FindObjectOfType<GameManager>();
-        StartCoroutine(Aaa());
+        StartCoroutine(ShowStep());
     }
 
     // Update is called once per frame
@@ -43,7 +43,7 @@ public class Tutorial : MonoBehaviour
     /// Reveals the current step in stages, 0.5 s apart, then shows the OK button 2 s later: 3.5 s
     /// in total.
     /// </summary>
-    IEnumerator Aaa()
+    IEnumerator ShowStep()
     {
         yield return new WaitForSeconds(0.5f);
         tt[counter].Image.SetActive(true);
@@ -67,7 +67,7 @@ public class Tutorial : MonoBehaviour
             tt[counter].Text.SetActive(false);
             OkButton.SetActive(false);
             counter++;
-            StartCoroutine(Aaa());
+            StartCoroutine(ShowStep());
         }
         else
         {
