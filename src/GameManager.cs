@@ -356,7 +356,7 @@ public class GameManager : MonoBehaviour
     {
         Daughter.SetActive(true);
         Player = Daughter;
-        MainCamera.GetComponent<ThirdPersonOrbitCamBasic>().player = Daughter.transform.transform;
+        MainCamera.GetComponent<ThirdPersonOrbitCamBasic>().player = Daughter.transform;
         Daughter.GetComponent<BasicBehaviour>().enabled = true;
         Daughter.GetComponent<MoveBehaviour>().enabled = true;
     }
@@ -364,7 +364,7 @@ public class GameManager : MonoBehaviour
     {
         Father.SetActive(true);
         Player = Father;
-        MainCamera.GetComponent<ThirdPersonOrbitCamBasic>().player = Father.transform.transform;
+        MainCamera.GetComponent<ThirdPersonOrbitCamBasic>().player = Father.transform;
         Father.GetComponent<BasicBehaviour>().enabled = true;
         Father.GetComponent<MoveBehaviour>().enabled = true;
     }
@@ -372,7 +372,7 @@ public class GameManager : MonoBehaviour
     {
         Son.SetActive(true);
         Player = Son;
-        MainCamera.GetComponent<ThirdPersonOrbitCamBasic>().player = Son.transform.transform;
+        MainCamera.GetComponent<ThirdPersonOrbitCamBasic>().player = Son.transform;
         Son.GetComponent<BasicBehaviour>().enabled = true;
         Son.GetComponent<MoveBehaviour>().enabled = true;
     }

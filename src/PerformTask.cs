@@ -41,8 +41,7 @@ public class PerformTask : MonoBehaviour
             // Finds the first ChatBox in the scene to pass on the walk flag.
             if (WalkAfterChat)
             {
-                ChatBox Text = FindObjectOfType<ChatBox>();
-                Text.WalkAfterChat = WalkAfterChat;
+                FindObjectOfType<ChatBox>().WalkAfterChat = WalkAfterChat;
             }
             if (OnCar && Dialogue)
             {
